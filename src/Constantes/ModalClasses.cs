@@ -1,0 +1,13 @@
+namespace BlazorModals.Constantes;
+
+/// <summary>
+/// CSS class names for dialog width, passed as the Class parameter.
+/// </summary>
+public static class ModalClasses
+{
+	public static string SmallModal = "small-modal";
+	public static string MediumModal = "medium-modal";
+	public static string MediumPlusModal = "medium-plus-modal";
+	public static string LargeModal = "large-modal";
+	public static string FullScreenModal = "full-screen-modal";
+}
