@@ -85,7 +85,7 @@ namespace BlazorModals.GenericModals
                     await Context.WorkLoad;
                     Result = true;
                 }
-                catch (TaskCanceledException)
+                catch (OperationCanceledException)
                 {
                     Result = false;
                 }

@@ -1,0 +1,77 @@
+using BlazorModals.GenericModals;
+using BlazorModals.Models;
+using Bunit;
+using Xunit;
+
+namespace BlazorModals.Tests;
+
+/// <summary>
+/// FormModal as a page places it around its own content.
+/// </summary>
+public class FormModalTests : BunitContext
+{
+    private IRenderedComponent<FormModal> _renderShown(Action<ComponentParameterCollectionBuilder<FormModal>>? parameters = null)
+    {
+        var form = Render<FormModal>(builder =>
+        {
+            builder.Add(modal => modal.Title, "Formulaire").AddChildContent("<input id=\"field\" />");
+            parameters?.Invoke(builder);
+        });
+        form.InvokeAsync(() => form.Instance.Show()).Wait();
+        return form;
+    }
+
+    private static string[] _buttons(IRenderedComponent<FormModal> form) => form.FindAll("button").Select(button => button.TextContent).ToArray();
+
+    [Fact]
+    public void FormModal_HiddenUntilShow_ThenEitherButtonWithoutHandlersHidesIt()
+    {
+        var form = Render<FormModal>(builder => builder.Add(modal => modal.Title, "Formulaire").AddChildContent("<input id=\"field\" />"));
+        Assert.Empty(form.Markup.Trim());
+
+        foreach (var label in new[] { "Fermer", "Valider" })
+        {
+            form.InvokeAsync(() => form.Instance.Show()).Wait();
+            Assert.Contains("Formulaire", form.Markup);
+            Assert.NotNull(form.Find("#field"));
+            Assert.Equal(new[] { "Fermer", "Valider" }, _buttons(form));
+
+            form.FindAll("button").Single(button => button.TextContent == label).Click();
+            form.WaitForAssertion(() => Assert.Empty(form.Markup.Trim()));
+        }
+    }
+
+    [Fact]
+    public void FormModal_WithHandlers_CallsThemAndStaysOpen()
+    {
+        var calls = new List<string>();
+        var form = _renderShown(builder => builder
+            .Add(modal => modal.OnClickAnnuler, () => calls.Add("annuler"))
+            .Add(modal => modal.OnClickValider, () => calls.Add("valider")));
+
+        form.Find(".btn-cancel-color").Click();
+        form.Find(".btn-validate-color").Click();
+
+        Assert.Equal(new[] { "annuler", "valider" }, calls);
+        Assert.NotNull(form.Find("#field"));
+    }
+
+    [Fact]
+    public void FormModal_ReadOnlyDropsValider_AndOtherDisplayOptionDropsFermer()
+    {
+        Assert.Equal(new[] { "Fermer" }, _buttons(_renderShown(builder => builder.Add(modal => modal.ReadOnly, true))));
+        Assert.Equal(new[] { "Valider" }, _buttons(_renderShown(builder => builder.Add(modal => modal.DisplayOpt, EDisplayOption.HideClose))));
+    }
+
+    [Fact]
+    public void FormModal_ClickOutsideClosesIt_OnlyWithCloseOnClickOutside()
+    {
+        var kept = _renderShown(builder => builder.Add(modal => modal.CloseOnClickOutside, false));
+        kept.Find(".modal-backdrop").Click();
+        Assert.NotNull(kept.Find("#field"));
+
+        var closed = _renderShown(builder => builder.Add(modal => modal.CloseOnClickOutside, true));
+        closed.Find(".modal-backdrop").Click();
+        closed.WaitForAssertion(() => Assert.Empty(closed.Markup.Trim()));
+    }
+}
