@@ -1,3 +1,4 @@
+using BlazorModals.Constantes;
 using BlazorModals.GenericModals;
 using BlazorModals.Models;
 using Bunit;
@@ -73,5 +74,16 @@ public class FormModalTests : BunitContext
         var closed = _renderShown(builder => builder.Add(modal => modal.CloseOnClickOutside, true));
         closed.Find(".modal-backdrop").Click();
         closed.WaitForAssertion(() => Assert.Empty(closed.Markup.Trim()));
+    }
+
+    [Fact]
+    public void ModalClasses_PassedAsClass_SizeTheDialog_WithEachWidthInTheStylesheet()
+    {
+        var form = _renderShown(builder => builder.Add(modal => modal.Class, ModalClasses.LargeModal));
+        Assert.NotNull(form.Find(".modal-backdrop > .large-modal"));
+
+        var stylesheet = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "modals.css"));
+        foreach (var width in typeof(ModalClasses).GetFields())
+            Assert.Matches($@"\.{width.GetValue(null)} \{{[^}}]*width", stylesheet);
     }
 }

@@ -60,12 +60,13 @@ public abstract class BaseModal<TContext> : IComponent
 
         builder.OpenElement(0, "div");
         builder.AddAttribute(1, "class", "modal-backdrop");
-        builder.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, _onclickOutside));
-        builder.OpenElement(3, "div");
-        builder.AddAttribute(4, "class", Class);
+        builder.AddAttribute(2, "style", "position: fixed; inset: 0; z-index: 1000; display: flex; align-items: center; justify-content: center; background: rgba(0, 0, 0, 0.4);");
+        builder.AddAttribute(3, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, _onclickOutside));
+        builder.OpenElement(4, "div");
+        builder.AddAttribute(5, "class", Class);
         // A click inside the dialog does not reach the backdrop.
-        builder.AddEventStopPropagationAttribute(5, "onclick", true);
-        builder.AddContent(6, BuildRenderTree);
+        builder.AddEventStopPropagationAttribute(6, "onclick", true);
+        builder.AddContent(7, BuildRenderTree);
         builder.CloseElement();
         builder.CloseElement();
     });
