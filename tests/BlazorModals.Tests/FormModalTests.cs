@@ -11,14 +11,18 @@ namespace BlazorModals.Tests;
 /// </summary>
 public class FormModalTests : BunitContext
 {
+    private IRenderedComponent<FormModal> _render(Action<ComponentParameterCollectionBuilder<FormModal>>? parameters = null) => Render<FormModal>(builder =>
+    {
+        builder.Add(modal => modal.Title, "Formulaire").AddChildContent("<input id=\"field\" />");
+        parameters?.Invoke(builder);
+    });
+
+    private static void _show(IRenderedComponent<FormModal> form) => form.InvokeAsync(() => form.Instance.Show()).Wait();
+
     private IRenderedComponent<FormModal> _renderShown(Action<ComponentParameterCollectionBuilder<FormModal>>? parameters = null)
     {
-        var form = Render<FormModal>(builder =>
-        {
-            builder.Add(modal => modal.Title, "Formulaire").AddChildContent("<input id=\"field\" />");
-            parameters?.Invoke(builder);
-        });
-        form.InvokeAsync(() => form.Instance.Show()).Wait();
+        var form = _render(parameters);
+        _show(form);
         return form;
     }
 
@@ -27,12 +31,12 @@ public class FormModalTests : BunitContext
     [Fact]
     public void FormModal_HiddenUntilShow_ThenEitherButtonWithoutHandlersHidesIt()
     {
-        var form = Render<FormModal>(builder => builder.Add(modal => modal.Title, "Formulaire").AddChildContent("<input id=\"field\" />"));
+        var form = _render();
         Assert.Empty(form.Markup.Trim());
 
         foreach (var label in new[] { "Fermer", "Valider" })
         {
-            form.InvokeAsync(() => form.Instance.Show()).Wait();
+            _show(form);
             Assert.Contains("Formulaire", form.Markup);
             Assert.NotNull(form.Find("#field"));
             Assert.Equal(new[] { "Fermer", "Valider" }, _buttons(form));
