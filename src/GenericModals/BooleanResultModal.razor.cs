@@ -146,8 +146,8 @@ namespace BlazorModals.GenericModals
         public bool ResultAvailable { get; internal set; }
         public bool Result { get; internal set; }
         /// <summary>
-        /// Waits in 15-minute delays until a button click cancels _resultCancelation, then returns
-        /// the chosen value.
+        /// Waits in 15-minute delays until a button click cancels _resultCancelation, or the caller
+        /// cancels its token, then returns the chosen value.
         /// </summary>
         public override async Task<bool> AwaitResult(CancellationToken? cancellationToken = null)
         {
@@ -155,32 +155,25 @@ namespace BlazorModals.GenericModals
             {
                 try
                 {
-                    // The optional caller token is watched by a separate background loop, not by
-                    // the main delay.
-                    if (cancellationToken != null)
-                        _ = Task.Run(async () =>
-                        {
-                            while (cancellationToken.Value.IsCancellationRequested == false && ResultAvailable == false)
-                                await Task.Delay(TimeSpan.FromMinutes(15), cancellationToken.Value);
-
-                            throw new TaskCanceledException();
-                        });
+                    // The optional caller token ends the main delay as a click does.
+                    using var waitCancelation = CancellationTokenSource.CreateLinkedTokenSource(_resultCancelation.Token, cancellationToken ?? CancellationToken.None);
 
                     // The 15-minute value only sets how long each wait lasts. The loop keeps
                     // waiting again until a result is available.
-                    await Task.Delay(TimeSpan.FromMinutes(15), _resultCancelation.Token);
+                    await Task.Delay(TimeSpan.FromMinutes(15), waitCancelation.Token);
                 }
                 catch (TaskCanceledException)
                 {
-                    // A cancelled delay is the signal that a button was clicked, so the result is
-                    // treated as ready.
+                    // A cancelled delay is the signal that a button was clicked or the caller gave
+                    // up, so the result is treated as ready.
                     ResultAvailable = true;
                 }
             }
 
-            // The source is disposed after a single wait, so this instance cannot wake another
-            // wait.
+            // The source is replaced after each wait, so a click or a wait after ResetResult
+            // uses a fresh one.
             _resultCancelation.Dispose();
+            _resultCancelation = new CancellationTokenSource();
             return Result;
         }
 

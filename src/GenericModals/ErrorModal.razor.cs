@@ -92,8 +92,8 @@ public class ErrorModal : AbstractResultBaseModal<bool, ErrorModalData>
     public bool Result { get; internal set; }
 
     /// <summary>
-    /// Waits in 15-minute delays until the close button cancels _resultCancelation; the loop only
-    /// guards against a delay ending without a cancel.
+    /// Waits in 15-minute delays until the close button cancels _resultCancelation, or the caller
+    /// cancels its token; the loop only guards against a delay ending without a cancel.
     /// </summary>
     public override async Task<bool> AwaitResult(CancellationToken? cancellationToken = null)
     {
@@ -101,22 +101,9 @@ public class ErrorModal : AbstractResultBaseModal<bool, ErrorModalData>
         {
             try
             {
-                if (cancellationToken != null)
-                {
-                    // A caller token is watched on a separate task; its exception is discarded, so
-                    // it never ends this wait.
-                    _ = Task.Run(async () =>
-                    {
-                        while (!cancellationToken.Value.IsCancellationRequested && !ResultAvailable)
-                        {
-                            await Task.Delay(TimeSpan.FromMinutes(15), cancellationToken!.Value);
-                        }
-
-                        throw new TaskCanceledException();
-                    });
-                }
-
-                await Task.Delay(TimeSpan.FromMinutes(15), _resultCancelation.Token);
+                // The caller's token ends the wait as the button does.
+                using var waitCancelation = CancellationTokenSource.CreateLinkedTokenSource(_resultCancelation.Token, cancellationToken ?? CancellationToken.None);
+                await Task.Delay(TimeSpan.FromMinutes(15), waitCancelation.Token);
             }
             catch (TaskCanceledException)
             {
@@ -124,9 +111,9 @@ public class ErrorModal : AbstractResultBaseModal<bool, ErrorModalData>
             }
         }
 
-        // The token source is disposed here, so a second wait after ResetResult would hit a
-        // disposed source.
+        // A fresh source lets a click or a wait after ResetResult cancel it.
         _resultCancelation.Dispose();
+        _resultCancelation = new();
 
         return Result;
     }

@@ -100,8 +100,8 @@ public class InfoModal : AbstractResultBaseModal<bool, InfoModalData>
     public bool Result { get; internal set; }
 
     /// <summary>
-    /// Same wait as ErrorModal: ends only when _resultCancelation is cancelled, and it disposes
-    /// that source.
+    /// Same wait as ErrorModal: ends when _resultCancelation or the caller's token is cancelled,
+    /// and it then replaces that source.
     /// </summary>
     public override async Task<bool> AwaitResult(CancellationToken? cancellationToken = null)
     {
@@ -109,21 +109,9 @@ public class InfoModal : AbstractResultBaseModal<bool, InfoModalData>
         {
             try
             {
-                if (cancellationToken != null)
-                {
-                    // A cancelled caller token faults only this discarded task, not the wait.
-                    _ = Task.Run(async () =>
-                    {
-                        while (!cancellationToken.Value.IsCancellationRequested && !ResultAvailable)
-                        {
-                            await Task.Delay(TimeSpan.FromMinutes(15), cancellationToken!.Value);
-                        }
-
-                        throw new TaskCanceledException();
-                    });
-                }
-
-                await Task.Delay(TimeSpan.FromMinutes(15), _resultCancelation.Token);
+                // The caller's token ends the wait as the button does.
+                using var waitCancelation = CancellationTokenSource.CreateLinkedTokenSource(_resultCancelation.Token, cancellationToken ?? CancellationToken.None);
+                await Task.Delay(TimeSpan.FromMinutes(15), waitCancelation.Token);
             }
             catch (TaskCanceledException)
             {
@@ -131,7 +119,9 @@ public class InfoModal : AbstractResultBaseModal<bool, InfoModalData>
             }
         }
 
+        // A fresh source lets a click or a wait after ResetResult cancel it.
         _resultCancelation.Dispose();
+        _resultCancelation = new();
 
         return Result;
     }

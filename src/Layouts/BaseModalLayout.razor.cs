@@ -23,6 +23,16 @@ namespace BlazorModals.Layouts
             builder.AddAttribute(5, "Header", new RenderFragment(header =>
             {
                 header.AddContent(6, Title);
+                // CloseInHeader moves the close button from the footer up here.
+                if (DisplayOpt == EDisplayOption.CloseInHeader)
+                {
+                    header.OpenElement(20, "button");
+                    header.AddAttribute(21, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, _onclickAnnuler));
+                    header.AddAttribute(22, "class", "btn btn-cancel-color");
+                    header.AddAttribute(23, "b-fw23lhjk4v");
+                    header.AddContent(24, FermerBtnText);
+                    header.CloseElement();
+                }
             }));
             builder.AddAttribute(7, "Body", new RenderFragment(body =>
             {
@@ -30,8 +40,8 @@ namespace BlazorModals.Layouts
             }));
             builder.AddAttribute(9, "Footer", new RenderFragment(footer =>
             {
-                // The close button appears only for the default display option, so any other value
-                // hides it.
+                // The close button appears here only for the default display option; CloseInHeader
+                // puts it in the header and HideClose hides it.
                 if (DisplayOpt == default)
                 {
                     footer.OpenElement(10, "button");

@@ -1,5 +1,7 @@
 using System.Text.RegularExpressions;
 using BlazorModals.Extents;
+using BlazorModals.GenericModals;
+using BlazorModals.Models;
 using Bunit;
 using Ishtar.Modals.Abstractions.Interfaces;
 using Ishtar.Modals.Base;
@@ -27,6 +29,21 @@ public class ModalServiceTests : BunitContext
 
     private void _waitUntilGone() => _host.WaitForAssertion(() => Assert.Empty(_host.FindAll(".modal-backdrop")));
 
+    /// <summary>
+    /// A caller's token, cancelled before any button is pressed, ends the wait with no answer.
+    /// </summary>
+    private async Task<TModal> _cancelledWait<TModal, TContext>(TContext context)
+        where TModal : AbstractResultBaseModal<bool, TContext>
+        where TContext : IModalContext
+    {
+        var modal = await _modals.ShowModal<TModal, TContext>(context);
+        var cancellation = new CancellationTokenSource();
+        var wait = modal.AwaitResult(cancellation.Token);
+        cancellation.Cancel();
+        Assert.False(await wait.WaitAsync(DefaultWaitTimeout));
+        return modal;
+    }
+
     [Fact]
     public async Task ShowInfo_ShowsTitleMessageAndButton_AndGivesTrueOnceClicked()
     {
@@ -40,6 +57,13 @@ public class ModalServiceTests : BunitContext
         Assert.True(await result);
         _waitUntilGone();
         Assert.DoesNotContain("Le message", _host.Markup);
+
+        // Once reset, the same dialog is awaited and confirmed again.
+        var info = await _cancelledWait<InfoModal, InfoModalData>(new() { Title = "Titre", Message = "Encore", ValidationButton = "Compris" });
+        await info.ResetResult();
+        var again = info.AwaitResult();
+        _host.Find("button").Click();
+        Assert.True(await again.WaitAsync(DefaultWaitTimeout));
     }
 
     [Fact]
@@ -58,6 +82,8 @@ public class ModalServiceTests : BunitContext
         _host.Find(".btn-cancel-color").Click();
         Assert.False(await refused);
         _waitUntilGone();
+
+        await _cancelledWait<BooleanResultModal, BooleanResultModalData>(new() { Title = "Question", Message = "Continuer ?" });
     }
 
     [Fact]
@@ -87,6 +113,8 @@ public class ModalServiceTests : BunitContext
         _host.Find("button").Click();
         await closed;
         _waitUntilGone();
+
+        await _cancelledWait<ErrorModal, ErrorModalData>(new() { Title = "Erreur", Exception = thrown });
     }
 
     [Fact]
