@@ -2,7 +2,6 @@ using BlazorModals.Constantes;
 using BlazorModals.Layouts;
 using BlazorModals.Models;
 using Ishtar.Modals.Base;
-using Ishtar.Modals.Base.models;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 
@@ -82,7 +81,7 @@ public class FormModal : ComponentBase
             layout.AddAttribute(16, "ChildContent", (RenderFragment)(body => body.AddContent(17, ChildContent)));
             layout.CloseComponent();
         }));
-        // Captures the instance that Show, Hide and the default button actions cast and call.
+        // Captures the instance that Show, Hide and the default button actions call.
         builder.AddComponentReferenceCapture(18, value => _localModal = (LocalModal)value);
         builder.CloseComponent();
     }
@@ -95,9 +94,7 @@ public class FormModal : ComponentBase
         }
         else
         {
-            // Hide is reached through the base type, since LocalModal's own Hide may be hidden or
-            // absent.
-            await ((BaseModal<LocalModalContext>)_localModal).Hide();
+            await _localModal.Hide();
         }
     }
 
@@ -109,11 +106,11 @@ public class FormModal : ComponentBase
         }
         else
         {
-            await ((BaseModal<LocalModalContext>)_localModal).Hide();
+            await _localModal.Hide();
         }
     }
 
-    public Task Show() => ((BaseModal<LocalModalContext>)_localModal).Show();
+    public Task Show() => _localModal.Show();
 
-    public Task Hide() => ((BaseModal<LocalModalContext>)_localModal).Hide();
+    public Task Hide() => _localModal.Hide();
 }
