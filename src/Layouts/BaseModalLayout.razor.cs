@@ -42,7 +42,7 @@ namespace BlazorModals.Layouts
             {
                 // The close button appears here only for the default display option; CloseInHeader
                 // puts it in the header and HideClose hides it.
-                if (DisplayOpt == default)
+                if (DisplayOpt == EDisplayOption.Default)
                 {
                     footer.OpenElement(10, "button");
                     // Wrapping the handler through EventCallback.Factory with this as receiver
