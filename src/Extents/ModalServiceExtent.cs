@@ -9,10 +9,10 @@ public static class ModalServiceExtent
     /// <summary>
     /// Null keeps the default spinner classes.
     /// </summary>
-    public static Task<FullScreenLoadingModal> ShowFullScreenLoading(this IModalService service, string? classLaoding = null)
+    public static Task<FullScreenLoadingModal> ShowFullScreenLoading(this IModalService service, string? classLoading = null)
     {
         var fslm = new FullScreenLoadingModalData();
-        fslm.ClassLoading = classLaoding ?? fslm.ClassLoading;
+        fslm.ClassLoading = classLoading ?? fslm.ClassLoading;
 
         return service.ShowModal<FullScreenLoadingModal, FullScreenLoadingModalData>(fslm);
     }
