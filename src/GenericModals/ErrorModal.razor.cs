@@ -5,7 +5,6 @@ using BlazorModals.Models;
 using Ishtar.Modals.Base;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Microsoft.AspNetCore.Components.Web;
 
 namespace BlazorModals.GenericModals;
 

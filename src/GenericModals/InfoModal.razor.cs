@@ -2,10 +2,8 @@ using BlazorModals.Constantes;
 using BlazorModals.Layouts;
 using BlazorModals.Models;
 using Ishtar.Modals.Base;
-using Ishtar.Modals.Base.models;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Microsoft.AspNetCore.Components.Web;
 
 namespace BlazorModals.GenericModals;
 
