@@ -90,7 +90,7 @@ public class FormModal : ComponentBase
     {
         if (OnClickValider != null)
         {
-            OnClickValider?.Invoke();
+            OnClickValider.Invoke();
         }
         else
         {
@@ -102,7 +102,7 @@ public class FormModal : ComponentBase
     {
         if (OnClickAnnuler != null)
         {
-            OnClickAnnuler?.Invoke();
+            OnClickAnnuler.Invoke();
         }
         else
         {

@@ -71,7 +71,7 @@ public class InfoModal : AbstractResultBaseModal<bool, InfoModalData>
         Result = true;
         if (OnClickOk != null)
         {
-            OnClickOk?.Invoke();
+            OnClickOk.Invoke();
         }
         else
         {
